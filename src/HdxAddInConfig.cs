@@ -164,24 +164,24 @@ namespace AldaVio
                 if (fieldIndx < 0)
                 {
                     fieldIndx = _serverURL.ToLower().IndexOf("milanix.net/index.html?frm=");
-                    int endIndx = _serverURL.ToLower().IndexOf("&", fieldIndx + 30);
+                    int endIndx = _serverURL.ToLower().IndexOf("&", fieldIndx + "milanix.net/index.html?frm=".Length);
                     if (endIndx < 0)
                     {
                         endIndx = _serverURL.Length;    
                     }
 
-                    _domain = _serverURL.ToLower().Substring(fieldIndx+30, endIndx-fieldIndx-30);
+                    _domain = _serverURL.ToLower().Substring(fieldIndx + "milanix.net/index.html?frm=".Length, endIndx - fieldIndx - "milanix.net/index.html?frm=".Length);
                     _serverURL = _serverURL.ToLower().Substring(0, fieldIndx + "milanix.net/".Length);
                 }
                 else
                 {
-                    int endIndx = _serverURL.ToLower().IndexOf("&", fieldIndx + 20);
+                    int endIndx = _serverURL.ToLower().IndexOf("&", fieldIndx + "milanix.net/?frm=".Length);
                     if (endIndx < 0)
                     {
                         endIndx = _serverURL.Length;
                     }
 
-                    _domain = _serverURL.ToLower().Substring(fieldIndx + 20, endIndx - fieldIndx - 20);
+                    _domain = _serverURL.ToLower().Substring(fieldIndx + "milanix.net/?frm=".Length, endIndx - fieldIndx - "milanix.net/?frm=".Length);
                     _serverURL = _serverURL.ToLower().Substring(0, fieldIndx + "milanix.net/".Length);
                 }
             }

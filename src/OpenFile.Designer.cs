@@ -205,7 +205,7 @@ namespace AldaVio
             // 
             // CheckinDate
             // 
-            this.CheckinDate.DataPropertyName = "CheckinTimeStampString";
+            this.CheckinDate.DataPropertyName = "CheckinTimestampString";
             this.CheckinDate.HeaderText = "CheckInDate";
             this.CheckinDate.Name = "CheckinDate";
             this.CheckinDate.ReadOnly = true;
