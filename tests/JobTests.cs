@@ -118,6 +118,12 @@ namespace AldaVio.Tests
                     Assert.IsType<Icon>(new ComponentResourceManager(screen).GetObject("$this.Icon"));
             }
             Assert.IsType<Bitmap>(new ComponentResourceManager(typeof(OpenFile)).GetObject("btnMatterInfo.Image"));
+            using (OpenFile open = new OpenFile())
+            {
+                // The revision grid shows HdxFile properties by name
+                foreach (DataGridViewColumn column in ((DataGridView)open.Controls.Find("gridRevisionList", true)[0]).Columns)
+                    Assert.NotNull(typeof(HdxFile).GetProperty(column.DataPropertyName));
+            }
 
             using (MatterDetail detail = new MatterDetail("m1", "Smith v. Jones"))
             {
