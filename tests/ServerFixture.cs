@@ -39,6 +39,8 @@ namespace AldaVio.Tests
         public void Dispose()
         {
             _server.Stop();
+            Directory.Delete(Repository, true);
+            Directory.Delete(Repository + "-files", true);
         }
     }
 }
