@@ -16,7 +16,7 @@ namespace AldaVio.Tests
     // One test a job, through the add-in's own classes against the server stand-in.
     public class JobTests : IClassFixture<ServerFixture>
     {
-        private static readonly DateTime Written = new DateTime(2023, 11, 14, 22, 13, 20, DateTimeKind.Utc);
+        internal static readonly DateTime Written = new DateTime(2023, 11, 14, 22, 13, 20, DateTimeKind.Utc);
         private readonly ServerFixture _server;
 
         public JobTests(ServerFixture server)

@@ -8,7 +8,7 @@ namespace AldaVio.Tests
     // The rules the jobs rest on
     public class RuleTests : IClassFixture<ServerFixture>
     {
-        private static readonly DateTime Written = new DateTime(2023, 11, 14, 22, 13, 20, DateTimeKind.Utc);
+        private static readonly DateTime Written = JobTests.Written;
         private readonly ServerFixture _server;
 
         public RuleTests(ServerFixture server)
