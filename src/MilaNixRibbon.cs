@@ -58,7 +58,7 @@ namespace AldaVio
                 WebClient.Credentials = new System.Net.NetworkCredential("iris", password);
                 // Every "/SRB" in the configured URL is replaced with the repository files path,
                 // and the file name is appended to the result.
-                string downloadUrl = HdxConnectionParams.HdxURL.Replace("/SRB", "/esq/ext/repository/files/");
+                string downloadUrl = HdxConnectionParams.HdxURL.Replace("/SRB", "/esb/ext/repository/files/");
 
                 // Names without "~." get the extension of the text after the first '~' appended
                 // with another '~'. Example: "report~v2.xlsx" gives secondPart "v2.xlsx" and

@@ -99,7 +99,7 @@ namespace AldaVio.Tests
         // The ribbon's download address
         internal static string DownloadUrl(string hdxFilename)
         {
-            return HdxConnectionParams.HdxURL.Replace("/SRB", "/esq/ext/repository/files/") + hdxFilename;
+            return HdxConnectionParams.HdxURL.Replace("/SRB", "/esb/ext/repository/files/") + hdxFilename;
         }
 
         internal static void AssertDownloads(string original, string hdxFilename)

@@ -15,7 +15,7 @@ namespace MilaNix
 {
     public class MilaNixServer
     {
-        private const string RepositoryPath = "/esq/ext/repository/files/";
+        private const string RepositoryPath = "/esb/ext/repository/files/";
         private const string IrisUser = "iris";
 
         private readonly HttpListener _listener = new HttpListener();
