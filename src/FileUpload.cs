@@ -101,10 +101,10 @@ namespace AldaVio
             // replaces that same record.
             if (!this.OverWrite || IsNewFile)
             {
-                // Quotes, percent signs and tildes are stripped because "~" separates the fields
-                // of the stored name and the other two would travel unescaped inside the query
-                // string.
-                this.SelectedFile.Filename = this.SelectedFile.Filename.Replace("'","").Replace("%","").Replace("~","");
+                // Quotes, percent signs, tildes, ampersands and semicolons are stripped because "~"
+                // separates the fields of the stored name, "&" and ";" those of the request, and
+                // the other two would travel unescaped inside the query string.
+                this.SelectedFile.Filename = this.SelectedFile.Filename.Replace("'","").Replace("%","").Replace("~","").Replace("&","").Replace(";","");
 
                 if (this.IsTemplateFile)
                 {
@@ -124,10 +124,12 @@ namespace AldaVio
         private string BuildHDXQuery()
         {
             string queryString;
+            // Values are joined with ";" and "=" and no escaping, and the request's fields with
+            // "&", so "&" and ";" are stripped from the description.
+            if (this.SelectedFile.FileDescription != null)
+                this.SelectedFile.FileDescription = this.SelectedFile.FileDescription.Replace("&", "").Replace(";", "");
             if (!this.IsTemplateFile)
             {
-                // Values are joined with ";" and "=" and no escaping, so a description containing
-                // either character changes how the string splits.
                 queryString = "esq.attachment.link_guid=" + this.LinkGuid +
                     ";esq.attachment.link_table=" + this.LinkTableName +
                     ";esq.attachment.file_name=" + this.SelectedFile.HdxFilename +
@@ -261,7 +263,7 @@ namespace AldaVio
             }
             memStream.Write(boundarybytes, 0, boundarybytes.Length);
 
-            string headerTemplate = "Content-Disposition: form-data; name=\"{0}\"; " + "filename=\"{1}\"\r\n Content-Type: application/octet-stream\r\n\r\n";
+            string headerTemplate = "Content-Disposition: form-data; name=\"{0}\"; " + "filename=\"{1}\"\r\nContent-Type: application/octet-stream\r\n\r\n";
 
             for (int i = 0; i < files.Length; i++)
             {
@@ -310,7 +312,7 @@ namespace AldaVio
             {
              
                 // The response is read only to complete the exchange; its content is not examined,
-                // and any exception here is swallowed.
+                // and any exception here is passed on to the caller once the response is closed.
                 webResponse2 = httpWebRequest2.GetResponse();
                 Stream stream2 = webResponse2.GetResponseStream();
                 StreamReader reader2 = new StreamReader(stream2);
@@ -325,6 +327,7 @@ namespace AldaVio
                     webResponse2.Close();
                     webResponse2 = null;
                 }
+                throw;
             }
             finally
             {

@@ -44,6 +44,7 @@ namespace AldaVio
 		string                          _serviceName;					
 		string[]						_hdxData;
 		XmlDocument						_hdxMetaData;
+		string							_hdxMetaService;	// service whose metadata _hdxMetaData holds
 		string							_hdxRawData;
 		Hashtable[]                     _hdxRecordSet;
 
@@ -282,6 +283,7 @@ namespace AldaVio
 			HdxConnectionParams.HdxSessionId = sessionId;
 
 			//check and set private fields
+			_errorMsg = null;
 			if(accessStatus != null && accessStatus.Length > 0)
 				_errorMsg = accessStatus;
 			else if(svcMsg != null && svcMsg.Length > 0)
@@ -343,9 +345,10 @@ namespace AldaVio
 
 			_hdxData = rows.Split(RECORD_DELIMETER);
 
-			// The first data response arrives before any metadata is loaded. It triggers an "M"
-			// query, whose handler parses the saved raw data again and then builds the records.
-			if(_hdxMetaData == null)
+			// The first data response of a service arrives before its metadata is loaded. It
+			// triggers an "M" query, whose handler parses the saved raw data again and then builds
+			// the records.
+			if(_hdxMetaData == null || _hdxMetaService != _serviceName)
 			{
 				GetMeta();
 				return;
@@ -381,6 +384,7 @@ namespace AldaVio
 			String metastr = rsltString.Substring(pos1, pos2-pos1);
 			_hdxMetaData = new XmlDocument();
 			_hdxMetaData.LoadXml(metastr);
+			_hdxMetaService = _serviceName;
 
 			// Reparses the data response saved in _hdxRawData. Now that _hdxMetaData is set, this
 			// pass builds the record set and calls the callback.

@@ -191,12 +191,12 @@ namespace AldaVio
             _userPassword = txtPassword.Text.Trim();
 
             String prevUserName = ConfigurationManager.AppSettings["username"];
-            String prevUserPass = ConfigurationManager.AppSettings["password"];
-            String prevIrisPass = ConfigurationManager.AppSettings["irisPassword"];
+            String prevUserPass = Utils.Unprotect(ConfigurationManager.AppSettings["password"]);
+            String prevIrisPass = Utils.Unprotect(ConfigurationManager.AppSettings["irisPassword"]);
 
             if (ThisAddIn.bSetup
                 && string.Compare(_serverURL, ConfigurationManager.AppSettings["URL"], true) == 0
-                && string.Compare(_irisPassword, ConfigurationManager.AppSettings["irisPassword"], true) == 0
+                && string.Compare(_irisPassword, prevIrisPass, true) == 0
                     && string.Compare(_userName, prevUserName, true) == 0
                         && string.Compare(_userPassword, prevUserPass, true) == 0)
             {
@@ -214,8 +214,8 @@ namespace AldaVio
                 System.Configuration.Configuration config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
                 config.AppSettings.Settings["URL"].Value = _serverURL;
                 config.AppSettings.Settings["username"].Value = _userName;
-                config.AppSettings.Settings["password"].Value = _userPassword;
-                config.AppSettings.Settings["irisPassword"].Value = _irisPassword;
+                config.AppSettings.Settings["password"].Value = Utils.Protect(_userPassword);
+                config.AppSettings.Settings["irisPassword"].Value = Utils.Protect(_irisPassword);
                 config.AppSettings.Settings["domain"].Value = _domain;
                 config.Save(ConfigurationSaveMode.Modified);
                 ConfigurationManager.RefreshSection("appSettings");
@@ -228,8 +228,8 @@ namespace AldaVio
                    regUtil.Write("url", _serverURL);
                    regUtil.Write("domain", _domain);
                    regUtil.Write("username", _userName);
-                   regUtil.Write("password", _userPassword);
-                   regUtil.Write("iris_password", _irisPassword);
+                   regUtil.Write("password", Utils.Protect(_userPassword));
+                   regUtil.Write("iris_password", Utils.Protect(_irisPassword));
                 }
                 catch (Exception){}
 
@@ -258,14 +258,15 @@ namespace AldaVio
             {
                     _serverURL = ConfigurationManager.AppSettings["URL"];
                     _domain = ConfigurationManager.AppSettings["domain"];
-                    _irisPassword = ConfigurationManager.AppSettings["irisPassword"];
+                    _irisPassword = Utils.Unprotect(ConfigurationManager.AppSettings["irisPassword"]);
                     _userName = ConfigurationManager.AppSettings["username"];
-                    _userPassword = ConfigurationManager.AppSettings["password"];
+                    _userPassword = Utils.Unprotect(ConfigurationManager.AppSettings["password"]);
             }
             HdxConnectionParams.HdxSiteID = "527407651"; //Excel SiteID
             HdxConnectionParams.HdxMobileId = "702547156"; //Mobile SiteID
             HdxConnectionParams.HdxProfileId = _userName;
             HdxConnectionParams.HdxSessionId = "";
+            bValidate = false;
 
             bool bValidDomain = false;
             if (_serverURL.ToLower().Contains("milanix.net")
@@ -280,8 +281,9 @@ namespace AldaVio
                         {
                             HttpWebRequest request = (HttpWebRequest)WebRequest.Create("https://app" + i + ".milanix.net/" + _domain.ToLower() + "/favicon.png");
                             HttpWebResponse response = (HttpWebResponse)request.GetResponse();
+                            HttpStatusCode status = response.StatusCode;
                             response.Close();
-                            if (response.StatusCode == HttpStatusCode.OK)
+                            if (status == HttpStatusCode.OK)
                             {
                                 bValidDomain = true;
                                 _serverURL = "https://app" + i + ".milanix.net/" + _domain.ToLower() + "/esq";
@@ -347,6 +349,7 @@ namespace AldaVio
                         return false;
                     }
                     // try to fetch the staffGUID.
+                    StaffGUID = null;
                     HdxDataBus2 dataBus = new HdxDataBus2();
                     dataBus.ServiceName = "esq.StaffTable";
                     dataBus.CallbackMethod = getStaffId;
@@ -584,8 +587,8 @@ namespace AldaVio
             txtURI.Text = ConfigurationManager.AppSettings["URL"];
             txtDomain.Text = ConfigurationManager.AppSettings["domain"];
             txtUsername.Text = ConfigurationManager.AppSettings["username"];
-            txtPassword.Text = ConfigurationManager.AppSettings["password"];
-            txtIRISPwd.Text = ConfigurationManager.AppSettings["irisPassword"];
+            txtPassword.Text = Utils.Unprotect(ConfigurationManager.AppSettings["password"]);
+            txtIRISPwd.Text = Utils.Unprotect(ConfigurationManager.AppSettings["irisPassword"]);
 
             // hide the labels
             lblComplete.Visible = false;
@@ -602,7 +605,7 @@ namespace AldaVio
             }
             if (string.IsNullOrEmpty(txtPassword.Text))
             {
-                txtPassword.Text = regUtil.Read("password");
+                txtPassword.Text = Utils.Unprotect(regUtil.Read("password"));
             }
             if (string.IsNullOrEmpty(txtDomain.Text))
             {
@@ -610,7 +613,7 @@ namespace AldaVio
             }
             if (string.IsNullOrEmpty(txtIRISPwd.Text))
             {
-                txtIRISPwd.Text = regUtil.Read("iris_password");
+                txtIRISPwd.Text = Utils.Unprotect(regUtil.Read("iris_password"));
             }
 
             //update the label : Version number

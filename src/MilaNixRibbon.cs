@@ -54,7 +54,7 @@ namespace AldaVio
             if (fileDlg.SelectedFile != null)
             {
                 System.Net.WebClient WebClient = new System.Net.WebClient();
-                var password = ConfigurationManager.AppSettings["irisPassword"];
+                var password = Utils.Unprotect(ConfigurationManager.AppSettings["irisPassword"]);
                 WebClient.Credentials = new System.Net.NetworkCredential("iris", password);
                 // Every "/SRB" in the configured URL is replaced with the repository files path,
                 // and the file name is appended to the result.
@@ -73,9 +73,13 @@ namespace AldaVio
                     {
                         string secondPart = split[1];
                         int dotIndex = secondPart.LastIndexOf(".");
-                        string extension = secondPart.Substring(dotIndex);
+                        // A name with no extension there is downloaded as it is.
+                        if (dotIndex >= 0)
+                        {
+                            string extension = secondPart.Substring(dotIndex);
 
-                        fileDlg.SelectedFile.HdxFilename += ("~" + extension);
+                            fileDlg.SelectedFile.HdxFilename += ("~" + extension);
+                        }
                     }
                    
                 }
@@ -123,9 +127,9 @@ namespace AldaVio
                     string fullPath = Globals.ThisAddIn.Application.ActiveWorkbook.FullName;
                     UploadFile(filename, fullPath);
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
-
+                    MessageBox.Show("Error saving or uploading file:" + ex.Message);
                 }
 
             }

@@ -436,6 +436,7 @@ namespace AldaVio
                     width = newWidth;
                 }
             }
+            g.Dispose();
             senderComboBox.DropDownWidth = width;
         }
 
@@ -447,6 +448,10 @@ namespace AldaVio
         {
             String docTypeName = (String)this.cbDocTypeList.SelectedItem;
             _selectedDocType = "";
+            // A subtype belongs to the type chosen before; a type with subtypes shows its own.
+            _selectedDocSubType = "";
+            this.lblSubtype.Visible = false;
+            this.cbDocSubTypeList.Visible = false;
             foreach (String docTypeguid in HdxAddInConfig.DocumentTypeList.Keys)
             {
                 if (String.Compare((String)HdxAddInConfig.DocumentTypeList[docTypeguid], docTypeName, true) == 0)

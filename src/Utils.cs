@@ -1,5 +1,7 @@
 using System;
 using System.Collections;
+using System.Security.Cryptography;
+using System.Text;
 using System.Windows.Forms;
 
 namespace AldaVio
@@ -29,6 +31,25 @@ namespace AldaVio
         {
             string[] fields = filename.Split('~');
             return fields.Length > 1 ? fields[1] : filename;
+        }
+
+        // Passwords are saved encrypted for the current user (DPAPI), in Base64
+        public static string Protect(string password)
+        {
+            return Convert.ToBase64String(ProtectedData.Protect(Encoding.UTF8.GetBytes(password), null, DataProtectionScope.CurrentUser));
+        }
+
+        // The reverse of Protect; a value saved before passwords were encrypted comes back as it is
+        public static string Unprotect(string saved)
+        {
+            try
+            {
+                return Encoding.UTF8.GetString(ProtectedData.Unprotect(Convert.FromBase64String(saved), null, DataProtectionScope.CurrentUser));
+            }
+            catch (Exception)
+            {
+                return saved;
+            }
         }
 
         // Files filed from e-mail are stored under names that begin with "EML~"

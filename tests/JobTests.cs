@@ -82,6 +82,18 @@ namespace AldaVio.Tests
             intruder.Credentials = new NetworkCredential("iris", "wrong");
             WebException refused = Assert.Throws<WebException>(() => intruder.DownloadData(DownloadUrl("TMP~Brief.xlsx")));
             Assert.Equal(HttpStatusCode.Unauthorized, ((HttpWebResponse)refused.Response).StatusCode);
+
+            // An upload the server rejects reaches the caller
+            string url = HdxConnectionParams.HdxURL;
+            HdxConnectionParams.HdxURL = url.Replace("/SRB", "/none/esq");
+            try
+            {
+                Assert.Throws<WebException>(() => NewUpload(path).Upload());
+            }
+            finally
+            {
+                HdxConnectionParams.HdxURL = url.Replace("/SRB", "/esq");
+            }
         }
 
         internal static FileUpload NewUpload(string path)

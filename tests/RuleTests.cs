@@ -1,6 +1,8 @@
 using System;
+using System.Collections;
 using System.IO;
 using System.Reflection;
+using System.Windows.Forms;
 using Xunit;
 
 namespace AldaVio.Tests
@@ -74,6 +76,51 @@ namespace AldaVio.Tests
             Assert.Equal("OBrien 50draft.xlsx", upload.SelectedFile.Filename);
             Assert.Equal("HDX~OBrien 50draft.xlsx~1700000000000~bob~N~m1~mat~s1~.xlsx", upload.SelectedFile.HdxFilename);
             JobTests.AssertDownloads(upload.SelectedFile.FullPath, upload.SelectedFile.HdxFilename);
+
+            // "&" and ";" separate the request's fields
+            upload = JobTests.NewUpload(_server.MakeFile("Q&A; notes.xlsx", Written));
+            upload.SelectedFile.FileDescription = "Q&A; notes";
+            upload.LinkGuid = "m1";
+            upload.Upload();
+
+            Assert.Equal("QA notes", upload.SelectedFile.FileDescription);
+            Assert.Equal("HDX~QA notes.xlsx~1700000000000~bob~N~m1~mat~s1~.xlsx", upload.SelectedFile.HdxFilename);
+            JobTests.AssertDownloads(upload.SelectedFile.FullPath, upload.SelectedFile.HdxFilename);
+        }
+
+        [Fact]
+        public void OpenFile_TheTypePlaceholderClearsTheSubtype()
+        {
+            HdxAddInConfig.DocumentTypeList = new SortedList { { "t1", "Letter" } };
+            HdxAddInConfig.DocumentTypeNameList = new ArrayList { "Letter" };
+            HdxAddInConfig.DocumentSubTypeNameList = new ArrayList { "Signed" };
+            try
+            {
+                using (OpenFile open = new OpenFile())
+                {
+                    Invoke(open, "PopulateDocumentTypeList");
+                    ((ComboBox)open.Controls.Find("cbDocTypeList", true)[0]).SelectedIndex = 1;
+                    // As the server answers for a type with subtypes
+                    HdxAddInConfig.DocumentSubTypeList = new SortedList { { "st1", "Signed" } };
+                    Invoke(open, "PopulateDocumentSubTypeList");
+                    ((ComboBox)open.Controls.Find("cbDocSubTypeList", true)[0]).SelectedIndex = 1;
+                    Assert.Equal("st1", Field(open, "_selectedDocSubType"));
+
+                    ((ComboBox)open.Controls.Find("cbDocTypeList", true)[0]).SelectedIndex = 0;
+                    Assert.Equal("", Field(open, "_selectedDocType"));
+                    Assert.Equal("", Field(open, "_selectedDocSubType"));
+                }
+            }
+            finally
+            {
+                HdxAddInConfig.DocumentTypeList = null;
+                HdxAddInConfig.DocumentSubTypeList = null;
+            }
+        }
+
+        private static object Field(object form, string name)
+        {
+            return form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
         }
 
         [Fact]
@@ -123,8 +170,8 @@ namespace AldaVio.Tests
 
         private static void Invoke(object dialog, string handler)
         {
-            dialog.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(dialog, new object[] { dialog, EventArgs.Empty });
+            MethodInfo method = dialog.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance);
+            method.Invoke(dialog, method.GetParameters().Length == 0 ? null : new object[] { dialog, EventArgs.Empty });
         }
     }
 }
