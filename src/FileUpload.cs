@@ -21,7 +21,7 @@ namespace AldaVio
         private bool _isTemplateFile = false;
         private string _serviceName = null;
         private bool _isNewFile = true;
-        private string seperate = "~";
+        private string separator = "~";
 
         public HdxFile SelectedFile
         {
@@ -88,8 +88,8 @@ namespace AldaVio
         {
             // The timestamp comes from the file's last write time on disk, not from the moment of
             // upload, so re-uploading an unchanged file yields the same stored name.
-            DateTime dtModified2 = System.IO.File.GetLastWriteTime(this.SelectedFile.FullPath);
-           this.SelectedFile.LastUpdateTimestamp = Utils.GetTimeInMilseconds(dtModified2);
+            DateTime dtModified = System.IO.File.GetLastWriteTime(this.SelectedFile.FullPath);
+           this.SelectedFile.LastUpdateTimestamp = Utils.GetTimeInMilseconds(dtModified);
           
             // LastIndexOf returns -1 when the path has no dot, and Substring(-1) then throws, so
             // the selected path must carry an extension.
@@ -108,14 +108,14 @@ namespace AldaVio
 
                 if (this.IsTemplateFile)
                 {
-                    this.SelectedFile.HdxFilename = TEMPLATE_PREFIX + seperate + this.SelectedFile.Filename;
+                    this.SelectedFile.HdxFilename = TEMPLATE_PREFIX + separator + this.SelectedFile.Filename;
                 }
                 else
                 {
                     // Field order is positional: prefix, name, timestamp, profile, privacy, link
                     // guid, link table, staff guid, then the extension with its dot. For
                     // "Brief.xlsx" this ends in "...~staffguid~.xlsx".
-                    this.SelectedFile.HdxFilename = HDX_PREFIX + seperate + this.SelectedFile.Filename + seperate + this.SelectedFile.LastUpdateTimestamp.ToString() + seperate + HdxConnectionParams.HdxProfileId + seperate + this.SelectedFile.IsPrivate + seperate + this.LinkGuid + seperate + this.LinkTableName + seperate + this.SelectedFile.StaffGuid + seperate + ext;
+                    this.SelectedFile.HdxFilename = HDX_PREFIX + separator + this.SelectedFile.Filename + separator + this.SelectedFile.LastUpdateTimestamp.ToString() + separator + HdxConnectionParams.HdxProfileId + separator + this.SelectedFile.IsPrivate + separator + this.LinkGuid + separator + this.LinkTableName + separator + this.SelectedFile.StaffGuid + separator + ext;
                 }
  
             }
@@ -234,11 +234,11 @@ namespace AldaVio
             String boundary = "----------------------------" +
             DateTime.Now.Ticks.ToString("x");
 
-            HttpWebRequest httpWebRequest2 = (HttpWebRequest)WebRequest.Create(HdxConnectionParams.HdxURL);
-            httpWebRequest2.ContentType = "multipart/form-data; boundary=" + boundary;
-            httpWebRequest2.Method = "POST";
-            httpWebRequest2.KeepAlive = true;
-            httpWebRequest2.Credentials =
+            HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create(HdxConnectionParams.HdxURL);
+            httpWebRequest.ContentType = "multipart/form-data; boundary=" + boundary;
+            httpWebRequest.Method = "POST";
+            httpWebRequest.KeepAlive = true;
+            httpWebRequest.Credentials =
             System.Net.CredentialCache.DefaultCredentials;
 
             Stream memStream = new System.IO.MemoryStream();
@@ -270,8 +270,8 @@ namespace AldaVio
                 int j = files[i].LastIndexOf("\\");
                 // Only the part after the last backslash is sent as the file name; with no
                 // backslash j is -1 and the whole path is used.
-                String fileIname = files[i].Substring(j + 1, files[i].Length - j - 1);
-                String header = String.Format(headerTemplate, "file" + i, fileIname);
+                String fileName = files[i].Substring(j + 1, files[i].Length - j - 1);
+                String header = String.Format(headerTemplate, "file" + i, fileName);
                 byte[] headerbytes = System.Text.Encoding.UTF8.GetBytes(header);
 
                 memStream.Write(headerbytes, 0, headerbytes.Length);
@@ -294,46 +294,40 @@ namespace AldaVio
 
             // The whole body is buffered in memory first so ContentLength can be set before the
             // request stream is opened; memory use grows with file size.
-            httpWebRequest2.ContentLength = memStream.Length;
+            httpWebRequest.ContentLength = memStream.Length;
 
-            Stream requestStream = httpWebRequest2.GetRequestStream();
+            Stream requestStream = httpWebRequest.GetRequestStream();
 
             memStream.Position = 0;
             byte[] tempBuffer = new byte[memStream.Length];
             memStream.Read(tempBuffer, 0, tempBuffer.Length);
             memStream.Close();
-            string temp = System.Text.Encoding.ASCII.GetString(tempBuffer);
             requestStream.Write(tempBuffer, 0, tempBuffer.Length);
             requestStream.Close();
 
-            WebResponse webResponse2 = null;
+            WebResponse webResponse = null;
 
             try
             {
-             
-                // The response is read only to complete the exchange; its content is not examined,
-                // and any exception here is passed on to the caller once the response is closed.
-                webResponse2 = httpWebRequest2.GetResponse();
-                Stream stream2 = webResponse2.GetResponseStream();
-                StreamReader reader2 = new StreamReader(stream2);
-         
-
+                // The response is awaited only to complete the exchange; its content is not
+                // examined, and any exception here is passed on to the caller once the response is
+                // closed.
+                webResponse = httpWebRequest.GetResponse();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-             
-                if (webResponse2 != null)
+                if (webResponse != null)
                 {
-                    webResponse2.Close();
-                    webResponse2 = null;
+                    webResponse.Close();
+                    webResponse = null;
                 }
                 throw;
             }
             finally
             {
                 // Abort in finally releases the connection whether or not the response arrived.
-                httpWebRequest2.Abort();
-                httpWebRequest2 = null;
+                httpWebRequest.Abort();
+                httpWebRequest = null;
             }
         }
     }
