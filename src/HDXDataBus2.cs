@@ -128,7 +128,6 @@ namespace AldaVio
 			// Only the query text is URL-encoded. The other fields are joined as they are, so
 			// their values must not contain "&" or "=".
 			string queryField    = HttpUtility.UrlEncode (qry);
-			Uri.EscapeUriString(qry);
 			// HDXLIMIT is only added for "R" (read) calls, matched without regard to case.
 			// Metadata calls ("M") send no limit.
 			if(fnc.ToUpper() == "R")
@@ -152,9 +151,9 @@ namespace AldaVio
             var hdxQuery = MsgPrefix + REQUEST;
 			
 			//Prepare HttpWebRequest
-			byte[] byte1 = System.Text.Encoding.UTF8.GetBytes(hdxQuery.ToString());
+			byte[] requestBytes = System.Text.Encoding.UTF8.GetBytes(hdxQuery);
 			System.Net.HttpWebRequest req = WebRequest.Create(HdxConnectionParams.HdxURL) as HttpWebRequest;
-			req.ContentLength =  byte1.Length;
+			req.ContentLength =  requestBytes.Length;
 			req.Method 		  = HDIMETH;
 			req.ContentType   = HDICTYP;
 			req.KeepAlive     = true;
@@ -162,7 +161,7 @@ namespace AldaVio
 			//Write Request data
 			using(Stream reqstr = req.GetRequestStream())
 			{
-				reqstr.Write(byte1, 0, byte1.Length);
+				reqstr.Write(requestBytes, 0, requestBytes.Length);
 			}
 
 			//Read Response data
