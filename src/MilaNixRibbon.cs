@@ -38,7 +38,7 @@ namespace AldaVio
             this.ribbon = ribbonUI;
         }
 
-        public void btnOpen_Click(Office.IRibbonControl ribbonUI)
+        public void btnOpen_Click(Office.IRibbonControl control)
         {
             // Without setup or a staff GUID, the configuration dialog is shown instead and the
             // click does nothing more, so the user has to click again.
@@ -53,9 +53,9 @@ namespace AldaVio
             fileDlg.ShowDialog();
             if (fileDlg.SelectedFile != null)
             {
-                System.Net.WebClient WebClient = new System.Net.WebClient();
+                System.Net.WebClient webClient = new System.Net.WebClient();
                 var password = Utils.Unprotect(ConfigurationManager.AppSettings["irisPassword"]);
-                WebClient.Credentials = new System.Net.NetworkCredential("iris", password);
+                webClient.Credentials = new System.Net.NetworkCredential("iris", password);
                 // Every "/SRB" in the configured URL is replaced with the repository files path,
                 // and the file name is appended to the result.
                 string downloadUrl = HdxConnectionParams.HdxURL.Replace("/SRB", "/esb/ext/repository/files/");
@@ -89,7 +89,7 @@ namespace AldaVio
                     // The same name is both the remote key and the local file name, so the opened
                     // workbook's Name equals HdxFilename, which UploadFile matches on for files
                     // without a FullPath.
-                    WebClient.DownloadFile(downloadUrl + fileDlg.SelectedFile.HdxFilename, fileDlg.SelectedFile.HdxFilename);
+                    webClient.DownloadFile(downloadUrl + fileDlg.SelectedFile.HdxFilename, fileDlg.SelectedFile.HdxFilename);
 
                     fileDlg.SelectedFile.StartTime = DateTime.Now;
                     ThisAddIn.AddActiveHdxFile(fileDlg.SelectedFile);
@@ -109,7 +109,7 @@ namespace AldaVio
             }
         }
 
-        public void btnSave_Click(Office.IRibbonControl ribbonUI)
+        public void btnSave_Click(Office.IRibbonControl control)
         {
             // Same setup gate as in btnOpen_Click.
             if (!ThisAddIn.bSetup || HdxAddInConfig.StaffGUID == null)
@@ -135,7 +135,7 @@ namespace AldaVio
             }
          }
  
-        public void btnSetup_Click(Office.IRibbonControl ribbonUI)
+        public void btnSetup_Click(Office.IRibbonControl control)
         {
             HdxAddInConfig hdxSetup = new HdxAddInConfig();
             hdxSetup.ShowDialog();
@@ -179,10 +179,10 @@ namespace AldaVio
                 hdxFile.StaffGuid = HdxAddInConfig.StaffGUID;
                 fileDlg.IsNewFile = true;
                 Globals.ThisAddIn.Application.ActiveWorkbook.Save();
-                string worKbookName = Globals.ThisAddIn.Application.ActiveWorkbook.Name;
-                string newWorkbookName = Utils.ParseFilename(worKbookName);
+                string workbookName = Globals.ThisAddIn.Application.ActiveWorkbook.Name;
+                string newWorkbookName = Utils.ParseFilename(workbookName);
 
-                if (newWorkbookName != worKbookName)
+                if (newWorkbookName != workbookName)
                 {
                     object missing = Type.Missing;
                     Globals.ThisAddIn.Application.ActiveWorkbook.SaveAs(newWorkbookName, missing, missing, missing, missing, missing,
