@@ -259,15 +259,15 @@ namespace AldaVio
         /// Fetches the given attachment together with every row that names it as its revision
         /// parent, newest first by dtg.
         /// </summary>
-        private void GetRevisionFiles(String revsionGuid)
+        private void GetRevisionFiles(String revisionGuid)
         {
             HdxDataBus2 DBus = new HdxDataBus2();
             DBus.ServiceName = "esq.AttachmentTable";            
             this.gridRevisionList.Visible = false;
             this.lblVersion.Visible = false;
             DBus.CallbackMethod = new HdxDataBus2.ResponseHandler(processGetRevisionFilesResp);
-            DBus.SendQuery(DBus.ServiceName, "R", "where=esq.attachment.revision_attachment_guid=" + SafeQueryValue(revsionGuid) + 
-                " or esq.attachment.guid=" + SafeQueryValue(revsionGuid) + " order by esq.attachment.dtg desc", "", DBus.CallbackMethod, false, 200);
+            DBus.SendQuery(DBus.ServiceName, "R", "where=esq.attachment.revision_attachment_guid=" + SafeQueryValue(revisionGuid) + 
+                " or esq.attachment.guid=" + SafeQueryValue(revisionGuid) + " order by esq.attachment.dtg desc", "", DBus.CallbackMethod, false, 200);
         }
 
         /// <summary>
@@ -428,7 +428,7 @@ namespace AldaVio
                 ? System.Windows.Forms.SystemInformation.VerticalScrollBarWidth : 0;
 
             int newWidth;
-            foreach (HdxFile s in ((System.Windows.Forms.ComboBox)sender).Items)
+            foreach (HdxFile s in senderComboBox.Items)
             {
                 newWidth = (int)g.MeasureString(s.VersionDetail, font).Width + vertScrollBarWidth + 100;
                 if (width < newWidth)
@@ -508,7 +508,6 @@ namespace AldaVio
         /// </summary>
         private void cmbFileList_Enter(object sender, EventArgs e)
         {
-            this.Cursor = Cursors.IBeam;
             this.Cursor = Cursors.WaitCursor;
             GetFilesByMatterGUID();
             cmbFileList.Focus();
