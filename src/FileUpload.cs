@@ -305,23 +305,11 @@ namespace AldaVio
             requestStream.Write(tempBuffer, 0, tempBuffer.Length);
             requestStream.Close();
 
-            WebResponse webResponse = null;
-
             try
             {
                 // The response is awaited only to complete the exchange; its content is not
-                // examined, and any exception here is passed on to the caller once the response is
-                // closed.
-                webResponse = httpWebRequest.GetResponse();
-            }
-            catch (Exception)
-            {
-                if (webResponse != null)
-                {
-                    webResponse.Close();
-                    webResponse = null;
-                }
-                throw;
+                // examined, and any exception here is passed on to the caller.
+                httpWebRequest.GetResponse();
             }
             finally
             {
